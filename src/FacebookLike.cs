@@ -16,7 +16,7 @@ public class FacebookLike : MonoBehaviour
         }
     }
 
-    private bool checkPackageAppIsPresent(string package) {
+    internal static bool checkPackageAppIsPresent(string package) {
 
         if (Application.platform == RuntimePlatform.Android)
         {

@@ -1,0 +1,9 @@
+namespace Monetization
+{
+    /// <summary>
+    /// One entry of PlayerManagment.moreList.
+    /// </summary>
+    public class MoreGameDetails
+    {
+    }
+}
