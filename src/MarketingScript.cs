@@ -9,7 +9,7 @@ public static class MarketingScript
     public const string KInterstitialCount = "KInterstitialCount";
     public const string KMTodayAPI = "KMTodayAPI";
 
-    const string ClickPackage = "com.example.marketingclick";
+    internal const string ClickPackage = "com.example.marketingclick";
 
     public static int MarketInterCount = 0;
     public static bool TodayTaskAvailable = false;
