@@ -59,6 +59,7 @@ static class Host
         return Build<CustomPopUpScript>(p =>
         {
             p.GameCustomPopupPanel = new GameObject("Panel");
+            p.GameCustomPopupPanel.SetActive(false);
             p.TitleText = new GameObject("Title").AddComponent<Text>();
             p.PopUpText = new GameObject("Message").AddComponent<Text>();
             p.PopUpButtons = Enumerable.Range(0, 3).Select(i =>
