@@ -2,227 +2,165 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static PlayerManagment;
 
-/// <summary>
-/// The makeup screen: blush, lipstick and lenses. The painted images' corner sits at the screen's
-/// centre, so Point(x, y) puts the pointer over their pixel (x, y).
-/// </summary>
+// The makeup screen. The painted images' corner sits at the screen's centre, so Point(x, y) puts
+// the pointer over their pixel (x, y).
 public class MakeUpTests
 {
-    static readonly Color Lipstick = new Color(0.8f, 0.1f, 0.3f, 1f);
-    static readonly Color Blush = new Color(0.9f, 0.4f, 0.4f, 1f);
+	static readonly Color Lipstick = new Color(0.8f, 0.1f, 0.3f, 1f);
+	static readonly Color Blush = new Color(0.9f, 0.4f, 0.4f, 1f);
 
-    static MakeUpScreen NewScreen()
-    {
-        Host.Scene(PlayerManagment.SceneNames.MakeUpScene);
-        return new MakeUpScreen(Lipstick, Blush);
-    }
+	static MakeUpScreen NewScreen()
+	{
+		Host.Scene(SceneNames.MakeUpScene);
+		return new MakeUpScreen(Lipstick, Blush);
+	}
 
-    static void Point(int x, int y)
-    {
-        Input.mousePosition = new Vector3(Screen.width / 2 + x, Screen.height / 2 + y);
-    }
+	static void PaintAt(int x, int y)
+	{
+		Input.mousePosition = new Vector3(Screen.width / 2 + x, Screen.height / 2 + y);
+		Host.Frames(1);
+	}
 
-    static Color Pixel(Image image, int x, int y)
-    {
-        return image.sprite.texture.GetPixel(x, y);
-    }
+	static Color[] Pixels(Image image, params (int x, int y)[] at)
+	{
+		return at.Select(p => image.sprite.texture.GetPixel(p.x, p.y)).ToArray();
+	}
 
-    [Fact]
-    public void ChoosingABlushSwapsTheBrushAndLiftsItOutOfThePalette()
-    {
-        ChicksDraw chicks = NewScreen().Chicks;
-        chicks.ChicksChange(1);
-        Assert.Same(chicks.Brush[1], chicks.ChicksBrush.GetComponent<Image>().sprite);
-        Assert.Equal(new[] { true, false }, chicks.OriginalChicksBrush.Select(o => o.activeSelf));
-    }
+	static void AssertPutBack(GameObject tool)
+	{
+		Assert.Equal(tool.GetComponent<InventoryTool>().OrignalPos, (Vector3)tool.GetComponent<RectTransform>().anchoredPosition);
+	}
 
-    [Fact]
-    public void TheBlushBrushPaintsADiscOfRadius50AndTheEraserClearsRadius100()
-    {
-        MakeUpScreen screen = NewScreen();
-        ChicksDraw chicks = screen.Chicks;
-        chicks.ChicksChange(0);
-        chicks.ActiveChicksBrush(PEED.DC);
-        Assert.False(screen.List.horizontal);
-        Point(100, 40);
-        Host.Frames(1);
-        Assert.Equal(Blush, Pixel(chicks.ChicksImage, 150, 40));
-        Assert.Equal(Blush, Pixel(chicks.ChicksImage, 100, 90));
-        Assert.Equal(Color.clear, Pixel(chicks.ChicksImage, 151, 40));
-        Assert.Equal(Color.clear, Pixel(chicks.ChicksImage, 100, 91));
+	[Fact]
+	public void TheBlushBrushPaintsRadius50TheEraserClearsRadius100AndBothGoBack()
+	{
+		MakeUpScreen screen = NewScreen();
+		ChicksDraw chicks = screen.Chicks;
+		chicks.ChickEndAnimPos.localPosition = new Vector3(10, 20);
+		chicks.ChicksChange(1);
+		Assert.Same(chicks.Brush[1], chicks.ChicksBrush.GetComponent<Image>().sprite);
+		Assert.Equal(new[] { true, false }, chicks.OriginalChicksBrush.Select(o => o.activeSelf));
 
-        chicks.ActiveChicksBrush(PEED.ED);
-        Point(0, 40);
-        Host.Frames(1);
-        Assert.Equal(Color.clear, Pixel(chicks.ChicksImage, 100, 40));
-        Assert.Equal(Blush, Pixel(chicks.ChicksImage, 101, 40));
-    }
+		chicks.ActiveChicksBrush(PEED.DC);
+		Assert.False(screen.List.horizontal);
+		PaintAt(100, 40);
+		Assert.Equal(new[] { Blush, Blush, Color.clear, Color.clear }, Pixels(chicks.ChicksImage, (150, 40), (100, 90), (151, 40), (100, 91)));
+		chicks.DeActiveChicksBrush();
+		Assert.Equal(new Vector3(10, 20), chicks.ChicksBrush.transform.localPosition);
+		Assert.True(screen.List.horizontal);
 
-    [Fact]
-    public void PuttingTheBlushToolsDownReturnsThemAndScrollingComesBack()
-    {
-        MakeUpScreen screen = NewScreen();
-        ChicksDraw chicks = screen.Chicks;
-        chicks.ChickEndAnimPos.localPosition = new Vector3(10, 20);
-        chicks.ChicksChange(0);
-        chicks.ActiveChicksBrush(PEED.DC);
-        Point(100, 40);
-        Host.Frames(1);
-        chicks.DeActiveChicksBrush();
-        Assert.Equal(new Vector3(10, 20), chicks.ChicksBrush.transform.localPosition);
-        Assert.False(chicks.IsActiveChicksBrush);
-        Assert.True(screen.List.horizontal);
+		chicks.ActiveChicksBrush(PEED.ED);
+		PaintAt(0, 40);
+		Assert.Equal(new[] { Color.clear, Blush }, Pixels(chicks.ChicksImage, (100, 40), (101, 40)));
+		chicks.DeActiveChicksBrush();
+		AssertPutBack(chicks.Eraser);
+		Assert.False(chicks.IsActiveChicksBrush);
+	}
 
-        chicks.ActiveChicksBrush(PEED.ED);
-        Host.Frames(1);
-        Assert.NotEqual(Vector2.zero, chicks.Eraser.GetComponent<RectTransform>().anchoredPosition);
-        chicks.DeActiveChicksBrush();
-        Assert.Equal(chicks.Eraser.GetComponent<InventoryTool>().OrignalPos, (Vector3)chicks.Eraser.GetComponent<RectTransform>().anchoredPosition);
-        Assert.True(screen.List.horizontal);
-    }
+	[Fact]
+	public void TheLipstickPaintsRadius35TheEraserClearsRadius100AndBothGoBack()
+	{
+		MakeUpScreen screen = NewScreen();
+		LipsTickDraw lips = screen.Lips;
+		lips.LipstickEndAnimPos.localPosition = new Vector3(-30, 60);
+		lips.LipStick.SetActive(false);
+		lips.LipsTickChange(1);
+		Assert.True(lips.LipStick.activeSelf);
+		Assert.Same(lips.Lipstick[1], lips.LipStick.GetComponent<Image>().sprite);
+		Assert.Equal(new[] { true, false }, lips.OriginalLipstick.Select(o => o.activeSelf));
 
-    [Fact]
-    public void LettingGoAfterALongPressPutsEveryMakeUpToolBack()
-    {
-        MakeUpScreen screen = NewScreen();
-        screen.Chicks.LongPress(1);
-        Assert.True(screen.Chicks.IsActiveChicksBrush);
-        screen.Lips.LipsTickChange(0);
-        screen.Lips.ActiveShadowBrush(CustomKey.LipAri);
-        screen.Shadow.ShadowBrush.GetComponent<RectTransform>().anchoredPosition = new Vector2(5, 5);
-        screen.Liner.LinerBrush.GetComponent<RectTransform>().anchoredPosition = new Vector2(6, 6);
-        Point(100, 40);
-        Host.Frames(1);
-        Input.mouseButtonUp = true;
-        Host.Frames(1);
-        Assert.False(screen.Chicks.IsActiveChicksBrush);
-        Assert.False(screen.Lips.IsActiveLipsTick);
-        Assert.Equal(Vector2.zero, screen.Shadow.ShadowBrush.GetComponent<RectTransform>().anchoredPosition);
-        Assert.Equal(Vector2.zero, screen.Liner.LinerBrush.GetComponent<RectTransform>().anchoredPosition);
-        Assert.False(PlayerManagment.isLongPress);
-        Assert.True(screen.List.horizontal);
-    }
+		lips.ActiveShadowBrush(CustomKey.LipAri);
+		Assert.False(screen.List.horizontal);
+		PaintAt(100, 40);
+		Assert.Equal(new[] { Lipstick, Lipstick, Color.clear, Color.clear }, Pixels(lips.LipsTickImage, (135, 40), (100, 75), (136, 40), (100, 76)));
+		lips.DeActiveShadowBrush();
+		Assert.Equal(new Vector3(-30, 60), lips.LipStick.transform.localPosition);
+		Assert.True(screen.List.horizontal);
 
-    [Fact]
-    public void ChoosingALipstickShowsItsStickAndLiftsItOutOfThePalette()
-    {
-        LipsTickDraw lips = NewScreen().Lips;
-        lips.LipStick.SetActive(false);
-        lips.LipsTickChange(1);
-        Assert.True(lips.LipStick.activeSelf);
-        Assert.Same(lips.Lipstick[1], lips.LipStick.GetComponent<Image>().sprite);
-        Assert.Equal(new[] { true, false }, lips.OriginalLipstick.Select(o => o.activeSelf));
-    }
+		lips.ActiveShadowBrush(CustomKey.EraserAri);
+		PaintAt(0, 40);
+		Assert.Equal(new[] { Color.clear, Lipstick }, Pixels(lips.LipsTickImage, (100, 40), (101, 40)));
+		lips.DeActiveShadowBrush();
+		AssertPutBack(lips.Eraser);
+		Assert.False(lips.IsActiveLipsTick);
+	}
 
-    [Fact]
-    public void TheLipstickPaintsADiscOfRadius35AndTheEraserClearsRadius100()
-    {
-        MakeUpScreen screen = NewScreen();
-        LipsTickDraw lips = screen.Lips;
-        lips.LipsTickChange(0);
-        lips.ActiveShadowBrush(CustomKey.LipAri);
-        Assert.False(screen.List.horizontal);
-        Point(100, 40);
-        Host.Frames(1);
-        Assert.Equal(Lipstick, Pixel(lips.LipsTickImage, 135, 40));
-        Assert.Equal(Lipstick, Pixel(lips.LipsTickImage, 100, 75));
-        Assert.Equal(Color.clear, Pixel(lips.LipsTickImage, 136, 40));
-        Assert.Equal(Color.clear, Pixel(lips.LipsTickImage, 100, 76));
+	[Fact]
+	public void LettingGoAfterALongPressPutsEveryMakeUpToolBack()
+	{
+		MakeUpScreen screen = NewScreen();
+		screen.Chicks.LongPress(1);
+		Assert.True(screen.Chicks.IsActiveChicksBrush);
+		screen.Lips.LongPress(0);
+		screen.Shadow.ShadowBrush.transform.localPosition = new Vector3(5, 5);
+		screen.Liner.LinerBrush.transform.localPosition = new Vector3(6, 6);
+		PaintAt(100, 40);
+		Input.mouseButtonUp = true;
+		Host.Frames(1);
+		Assert.False(screen.Chicks.IsActiveChicksBrush || screen.Lips.IsActiveLipsTick || isLongPress);
+		AssertPutBack(screen.Shadow.ShadowBrush);
+		AssertPutBack(screen.Liner.LinerBrush);
+		Assert.True(screen.List.horizontal);
+	}
 
-        lips.ActiveShadowBrush(CustomKey.EraserAri);
-        Point(0, 40);
-        Host.Frames(1);
-        Assert.Equal(Color.clear, Pixel(lips.LipsTickImage, 100, 40));
-        Assert.Equal(Lipstick, Pixel(lips.LipsTickImage, 101, 40));
+	[Fact]
+	public void TheStoredLensIsWornUnlessAMakeUpResetClearsTheTexturesAndHidesTheLenses()
+	{
+		MakeUpScreen screen = NewScreen();
+		Sprite lip = screen.Lips.LipsTickImage.sprite, cheeks = screen.Chicks.ChicksImage.sprite;
+		lip.texture.SetPixel(3, 4, Lipstick);
+		cheeks.texture.SetPixel(3, 4, Blush);
+		LensIndex = 1;
+		LensChangeImageHandler lens = Lens();
+		Assert.Equal(new[] { "Lens 1", "Lens 1" }, new[] { lens.RLens.sprite.name, lens.LLens.sprite.name });
 
-        lips.DeActiveShadowBrush();
-        Assert.Equal(lips.Eraser.GetComponent<InventoryTool>().OrignalPos, (Vector3)lips.Eraser.GetComponent<RectTransform>().anchoredPosition);
-        Assert.False(lips.IsActiveLipsTick);
-        Assert.True(screen.List.horizontal);
-    }
+		IsMakeUpReset = true;
+		MakeUpScreen.Build<LipsTickDraw>("Lips", l => l.LipsTickImage = MakeUpScreen.ImageObject("Lip", lip));
+		MakeUpScreen.Build<ChicksDraw>("Cheeks", c => c.ChicksImage = MakeUpScreen.ImageObject("Cheeks", cheeks));
+		lens = Lens();
+		Assert.Equal(new[] { Color.clear, Color.clear }, new[] { lip.texture.GetPixel(3, 4), cheeks.texture.GetPixel(3, 4) });
+		Assert.False(lens.RLens.gameObject.activeSelf || lens.LLens.gameObject.activeSelf);
+	}
 
-    [Fact]
-    public void PuttingTheLipstickDownReturnsItToItsRest()
-    {
-        LipsTickDraw lips = NewScreen().Lips;
-        lips.LipstickEndAnimPos.localPosition = new Vector3(-30, 60);
-        lips.LipsTickChange(0);
-        lips.ActiveShadowBrush(CustomKey.LipAri);
-        Point(100, 40);
-        Host.Frames(1);
-        lips.DeActiveShadowBrush();
-        Assert.Equal(new Vector3(-30, 60), lips.LipStick.transform.localPosition);
-    }
+	static LensChangeImageHandler Lens()
+	{
+		return MakeUpScreen.Build<LensChangeImageHandler>("Lens", h =>
+		{
+			h.RLens = MakeUpScreen.Eye("Right");
+			h.LLens = MakeUpScreen.Eye("Left");
+		});
+	}
 
-    [Fact]
-    public void AMakeUpResetClearsThePaintedTexturesAndHidesTheLenses()
-    {
-        MakeUpScreen screen = NewScreen();
-        Sprite lip = screen.Lips.LipsTickImage.sprite, cheeks = screen.Chicks.ChicksImage.sprite;
-        lip.texture.SetPixel(3, 4, Lipstick);
-        cheeks.texture.SetPixel(3, 4, Blush);
-        PlayerManagment.LensIndex = 1;
-        PlayerManagment.IsMakeUpReset = true;
+	[Fact]
+	public void ChangingTheLensShowsItOnBothEyesWithSparklesAndSoundOnlyOnce()
+	{
+		MakeUpScreen screen = NewScreen();
+		screen.Lens.RLens.gameObject.SetActive(false);
+		screen.Lens.ChangeImageTool(1);
+		screen.Lens.ChangeImageTool(1);
+		foreach (Image eye in new[] { screen.Lens.RLens, screen.Lens.LLens })
+		{
+			Assert.True(eye.gameObject.activeSelf);
+			Assert.Equal("Lens 1", eye.sprite.name);
+			Assert.True(eye.transform.GetChild(0).GetComponent<ParticleSystem>().isPlaying);
+		}
+		Assert.Equal("Sparkles", screen.Sound.played.Single().clip.name);
+	}
 
-        MakeUpScreen.Build<LipsTickDraw>("Lips", l => l.LipsTickImage = MakeUpScreen.ImageObject("Lip", lip));
-        MakeUpScreen.Build<ChicksDraw>("Cheeks", c => c.ChicksImage = MakeUpScreen.ImageObject("Cheeks", cheeks));
-        LensChangeImageHandler lens = MakeUpScreen.Build<LensChangeImageHandler>("Lens", h =>
-        {
-            h.RLens = MakeUpScreen.Eye("Right");
-            h.LLens = MakeUpScreen.Eye("Left");
-        });
-
-        Assert.Equal(Color.clear, lip.texture.GetPixel(3, 4));
-        Assert.Equal(Color.clear, cheeks.texture.GetPixel(3, 4));
-        Assert.False(lens.RLens.gameObject.activeSelf);
-        Assert.False(lens.LLens.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void AStoredLensIsWornWhenTheScreenOpens()
-    {
-        NewScreen();
-        PlayerManagment.LensIndex = 1;
-        LensChangeImageHandler lens = MakeUpScreen.Build<LensChangeImageHandler>("Lens", h =>
-        {
-            h.RLens = MakeUpScreen.Eye("Right");
-            h.LLens = MakeUpScreen.Eye("Left");
-        });
-        Assert.Equal("Lens 1", lens.RLens.sprite.name);
-        Assert.Equal("Lens 1", lens.LLens.sprite.name);
-    }
-
-    [Fact]
-    public void ChangingTheLensShowsItOnBothEyesWithSparklesAndSoundOnlyOnce()
-    {
-        MakeUpScreen screen = NewScreen();
-        screen.Lens.RLens.gameObject.SetActive(false);
-        screen.Lens.ChangeImageTool(1);
-        foreach (Image eye in new[] { screen.Lens.RLens, screen.Lens.LLens })
-        {
-            Assert.True(eye.gameObject.activeSelf);
-            Assert.Equal("Lens 1", eye.sprite.name);
-            Assert.True(eye.transform.GetChild(0).GetComponent<ParticleSystem>().isPlaying);
-        }
-        Assert.Equal("Sparkles", screen.Sound.played.Single().clip.name);
-
-        screen.Lens.ChangeImageTool(1);
-        Assert.Single(screen.Sound.played);
-    }
-
-    [Fact]
-    public void OpeningTheLensPanelScrollsItsListToTheEnd()
-    {
-        LensChangeImageHandler lens = NewScreen().Lens;
-        lens.LensPanel.SetActive(false);
-        lens.LensScrollbar.value = 0.5f;
-        lens.OpenLensPanel();
-        Assert.True(lens.LensPanel.activeSelf);
-        Host.Frames(1);
-        Assert.Equal(0f, lens.LensScrollbar.value);
-        Host.Frames(100);
-        Assert.True(lens.LensScrollbar.value >= 0.99999f);
-        Assert.False(PlayerManagment.IsLensScroll);
-    }
+	[Fact]
+	public void OpeningTheLensPanelScrollsItsListToTheEnd()
+	{
+		LensChangeImageHandler lens = NewScreen().Lens;
+		lens.LensPanel.SetActive(false);
+		lens.LensScrollbar.value = 0.5f;
+		lens.OpenLensPanel();
+		Assert.True(lens.LensPanel.activeSelf);
+		Host.Frames(1);
+		Assert.Equal(0f, lens.LensScrollbar.value);
+		Host.Frames(100);
+		Assert.True(lens.LensScrollbar.value >= 0.99999f);
+		Assert.False(IsLensScroll);
+	}
 }

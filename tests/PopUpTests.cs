@@ -5,259 +5,243 @@ using PhoenixDatabaseKey;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static PlayerManagment;
+using static PhoenixDatabaseKey.DatabaseKey;
 
-/// <summary>
-/// The game's pop-up and what its buttons start: rating, more games, menus and purchases.
-/// </summary>
+// The game's pop-up and what its buttons start: rating, more games, menus and purchases.
 public class PopUpTests
 {
-    static CustomPopUpScript NewPopUp(PlayerManagment.SceneNames scene, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
-    {
-        Host.Scene(scene, platform);
-        Host.Build<CommonScript>();
-        return Host.PopUp();
-    }
+	static CustomPopUpScript NewPopUp(SceneNames scene, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
+	{
+		Host.Scene(scene, platform);
+		Host.Build<CommonScript>();
+		return Host.PopUp();
+	}
 
-    static void AssertShown(CustomPopUpScript popUp, string title, string message, params string[] buttons)
-    {
-        Assert.True(popUp.GameCustomPopupPanel.activeSelf);
-        Assert.Equal(title, popUp.TitleText.text);
-        Assert.Equal(message, popUp.PopUpText.text);
-        GameObject[] shown = Array.FindAll(popUp.PopUpButtons, b => b.activeSelf);
-        Assert.Equal(buttons, Array.ConvertAll(shown, Host.Label));
-    }
+	static PhoenixNativeSystem Native()
+	{
+		IsOneTimeRatingLoad = false;
+		return Host.Build<PhoenixNativeSystem>();
+	}
 
-    [Fact]
-    public void CustomPopUpShowsTheOneOrTwoButtonLayoutWithTheSetTexts()
-    {
-        CustomPopUpScript popUp = NewPopUp(PlayerManagment.SceneNames.ReadyScene);
-        CustomPopUpScript.CustomPopUpTitle = "Title";
-        CustomPopUpScript.CustomPopUpMsg = "Message";
-        CustomPopUpScript.CustomPopupButton = CustomPopUpScript.CustompopButtonType.OneButton;
-        CustomPopUpScript.CustomPopUpButtonText0 = "OK";
-        popUp.CustomPopUp();
-        AssertShown(popUp, "Title", "Message", "OK");
-        Assert.True(popUp.PopUpButtons[0].activeSelf);
+	static void Store(DatabaseKey key, string value)
+	{
+		DatabaseScript.SetData(key, value);
+	}
 
-        CustomPopUpScript.CustomPopUpTitle = string.Empty;
-        CustomPopUpScript.CustomPopupButton = CustomPopUpScript.CustompopButtonType.TwoButton;
-        CustomPopUpScript.CustomPopUpButtonText1 = "Yes";
-        CustomPopUpScript.CustomPopUpButtonText2 = "No";
-        popUp.CustomPopUp();
-        Assert.False(popUp.TitleText.gameObject.activeSelf);
-        Assert.Equal(new[] { false, true, true }, Array.ConvertAll(popUp.PopUpButtons, b => b.activeSelf));
-        Assert.Equal("No", Host.Label(popUp.PopUpButtons[2]));
+	static void AssertShown(CustomPopUpScript popUp, string title, string message, params string[] buttons)
+	{
+		Assert.True(popUp.GameCustomPopupPanel.activeSelf);
+		Assert.Equal((title, message), (popUp.TitleText.text, popUp.PopUpText.text));
+		Assert.Equal(buttons, Array.ConvertAll(Array.FindAll(popUp.PopUpButtons, b => b.activeSelf), Host.Label));
+	}
 
-        PlayerManagment.NativeType = PlayerManagment.NativePopType.RatingButton;
-        popUp.CustomPopUpClose();
-        Assert.False(popUp.GameCustomPopupPanel.activeSelf);
-        Assert.Equal(PlayerManagment.NativePopType.None, PlayerManagment.NativeType);
-    }
+	[Fact]
+	public void CustomPopUpShowsTheOneOrTwoButtonLayoutWithTheSetTextsAndCloses()
+	{
+		CustomPopUpScript popUp = NewPopUp(SceneNames.ReadyScene);
+		CustomPopUpScript.CustomPopUpTitle = "Title";
+		CustomPopUpScript.CustomPopUpMsg = "Message";
+		CustomPopUpScript.CustomPopupButton = CustomPopUpScript.CustompopButtonType.OneButton;
+		CustomPopUpScript.CustomPopUpButtonText0 = "OK";
+		popUp.CustomPopUp();
+		AssertShown(popUp, "Title", "Message", "OK");
 
-    [Fact]
-    public void EachClickEventRunsItsJobOnlyForItsButtonsAndAnUnknownOneOnlyCloses()
-    {
-        CustomPopUpScript popUp = NewPopUp(PlayerManagment.SceneNames.ReadyScene, RuntimePlatform.Android);
-        PlayerManagment.IsOneTimePermissionLoad = false;
-        Host.Build<PhoenixAndroidPermission>();
+		CustomPopUpScript.CustomPopUpTitle = string.Empty;
+		CustomPopUpScript.CustomPopupButton = CustomPopUpScript.CustompopButtonType.TwoButton;
+		CustomPopUpScript.CustomPopUpButtonText1 = "Yes";
+		CustomPopUpScript.CustomPopUpButtonText2 = "No";
+		popUp.CustomPopUp();
+		AssertShown(popUp, "Title", "Message", "Yes", "No");
+		Assert.False(popUp.TitleText.gameObject.activeSelf);
 
-        Host.Click(popUp, "More_Games", "NO");
-        Assert.Empty(Application.openedURLs);
-        Host.Click(popUp, "More_Games", "YES");
-        Assert.Equal(new[] { PlayerManagment.PlayStoreHomepage }, Application.openedURLs);
+		NativeType = NativePopType.RatingButton;
+		popUp.CustomPopUpClose();
+		Assert.False(popUp.GameCustomPopupPanel.activeSelf);
+		Assert.Equal(NativePopType.None, NativeType);
+	}
 
-        DatabaseScript.SetData(DatabaseKey.KHardPopUpVersion, string.Empty);
-        Host.Click(popUp, "versionHard", "NO");
-        Assert.Equal(string.Empty, DatabaseScript.GetData(DatabaseKey.KHardPopUpVersion));
-        Host.Click(popUp, "versionHard", "Later");
-        Assert.Equal(PlayerManagment.VersionAndroid, DatabaseScript.GetData(DatabaseKey.KHardPopUpVersion));
+	[Fact]
+	public void EachClickEventRunsItsJobOnlyForItsButtonsAndAnUnknownOneOnlyCloses()
+	{
+		CustomPopUpScript popUp = NewPopUp(SceneNames.ReadyScene, RuntimePlatform.Android);
+		IsOneTimePermissionLoad = false;
+		Host.Build<PhoenixAndroidPermission>();
+		Host.Click(popUp, "More_Games", "NO");
+		Host.Click(popUp, "More_Games", "YES");
+		Assert.Equal(new[] { PlayStoreHomepage }, Application.openedURLs);
 
-        PlayerManagment.GameInterstitialTime = string.Empty;
-        Host.Click(popUp, "Start_Interstitial_Time", "OK");
-        Assert.InRange(long.Parse(PlayerManagment.GameInterstitialTime), DateTime.Now.AddMinutes(-1).Ticks, DateTime.Now.Ticks);
+		Store(KHardPopUpVersion, string.Empty);
+		Host.Click(popUp, "versionHard", "NO");
+		Assert.Equal(string.Empty, DatabaseScript.GetData(KHardPopUpVersion));
+		Host.Click(popUp, "versionHard", "Later");
+		Assert.Equal(VersionAndroid, DatabaseScript.GetData(KHardPopUpVersion));
 
-        Host.Click(popUp, "Android_Permission", "OK");
-        AndroidJavaObject intent = AndroidJavaObject.made.Find(o => o.className == "android.content.Intent");
-        Assert.Equal("android.settings.APPLICATION_DETAILS_SETTINGS", intent.arguments[0]);
-        Assert.Contains(AndroidJavaObject.made, o => o.calls.Exists(c => c.member == "startActivity" && c.args[0] == intent));
+		GameInterstitialTime = string.Empty;
+		Host.Click(popUp, "Start_Interstitial_Time", "OK");
+		Assert.InRange(long.Parse(GameInterstitialTime), DateTime.Now.AddMinutes(-1).Ticks, DateTime.Now.Ticks);
 
-        int made = AndroidJavaObject.made.Count;
-        PlayerManagment.NativeType = PlayerManagment.NativePopType.Internet;
-        Host.Click(popUp, "Unknown", "YES");
-        Assert.Equal(PlayerManagment.NativePopType.None, PlayerManagment.NativeType);
-        Assert.Single(Application.openedURLs);
-        Assert.Equal(made, AndroidJavaObject.made.Count);
-    }
+		Host.Click(popUp, "Android_Permission", "OK");
+		AndroidJavaObject intent = AndroidJavaObject.made.Find(o => o.className == "android.content.Intent");
+		Assert.Equal("android.settings.APPLICATION_DETAILS_SETTINGS", intent.arguments[0]);
+		Assert.Contains(AndroidJavaObject.made, o => o.calls.Exists(c => c.member == "startActivity" && c.args[0] == intent));
 
-    [Fact]
-    public void RateUsOfflineOpensTheInternetPopUpAndOnlineTheRatingOneWhoseClickStoresTheVersion()
-    {
-        CustomPopUpScript popUp = NewPopUp(PlayerManagment.SceneNames.ReadyScene);
-        PlayerManagment.IsOneTimeRatingLoad = false;
-        PhoenixNativeSystem native = Host.Build<PhoenixNativeSystem>();
+		int made = AndroidJavaObject.made.Count;
+		NativeType = NativePopType.Internet;
+		Host.Click(popUp, "Unknown", "YES");
+		Assert.Equal(NativePopType.None, NativeType);
+		Assert.Equal((1, made), (Application.openedURLs.Count, AndroidJavaObject.made.Count));
+	}
 
-        Application.internetReachability = NetworkReachability.NotReachable;
-        native.RateUsButton();
-        AssertShown(popUp, PlayerManagment.Internettitle, PlayerManagment.InternetMessage, PlayerManagment.InternetButtonContent);
-        Assert.Equal(PlayerManagment.NativePopType.Internet, PlayerManagment.NativeType);
+	[Fact]
+	public void RateUsOfflineOpensTheInternetPopUpAndOnlineTheRatingOneWhoseClickStoresTheVersion()
+	{
+		CustomPopUpScript popUp = NewPopUp(SceneNames.ReadyScene);
+		PhoenixNativeSystem native = Native();
+		Application.internetReachability = NetworkReachability.NotReachable;
+		native.RateUsButton();
+		AssertShown(popUp, Internettitle, InternetMessage, InternetButtonContent);
+		Assert.Equal(NativePopType.Internet, NativeType);
 
-        Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
-        native.RateUsButton();
-        AssertShown(popUp, PlayerManagment.RatingTitle, PlayerManagment.RatingMessage, PlayerManagment.RatingRateNowButtonContent, PlayerManagment.RatingLaterButtonContent);
-        DatabaseScript.SetData(DatabaseKey.KRateUsVersion, string.Empty);
-        popUp.CustomPopUpButtonClick("NO");
-        Assert.Equal(Application.version, DatabaseScript.GetData(DatabaseKey.KRateUsVersion));
-    }
+		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+		native.RateUsButton();
+		AssertShown(popUp, RatingTitle, RatingMessage, RatingRateNowButtonContent, RatingLaterButtonContent);
+		Store(KRateUsVersion, string.Empty);
+		popUp.CustomPopUpButtonClick("NO");
+		Assert.Equal(Application.version, DatabaseScript.GetData(KRateUsVersion));
+	}
 
-    [Fact]
-    public void MoreGamesOpensItsPopUpEvenOffline()
-    {
-        CustomPopUpScript popUp = NewPopUp(PlayerManagment.SceneNames.SceneSelection);
-        PlayerManagment.IsOneTimeRatingLoad = false;
-        Application.internetReachability = NetworkReachability.NotReachable;
-        Host.Build<PhoenixNativeSystem>().MoreGamesButton();
-        AssertShown(popUp, PlayerManagment.MoreGamesTitle, PlayerManagment.MoreGamesMessage, PlayerManagment.MoreGamesButtonContent, PlayerManagment.MoreGamesNoButtonContent);
-        Assert.Equal("More_Games", CustomPopUpScript.CustomPopUpButtonClickEvent);
-    }
+	[Fact]
+	public void MoreGamesOpensItsPopUpEvenOffline()
+	{
+		CustomPopUpScript popUp = NewPopUp(SceneNames.SceneSelection);
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Native().MoreGamesButton();
+		AssertShown(popUp, MoreGamesTitle, MoreGamesMessage, MoreGamesButtonContent, MoreGamesNoButtonContent);
+		Assert.Equal("More_Games", CustomPopUpScript.CustomPopUpButtonClickEvent);
+	}
 
-    [Fact]
-    public void TheCompulsoryRatingWaitsForTheIntervalSinceInstallAndUpdate()
-    {
-        CustomPopUpScript popUp = NewPopUp(PlayerManagment.SceneNames.ReadyScene);
-        PlayerManagment.IsOneTimeRatingLoad = false;
-        PhoenixNativeSystem native = Host.Build<PhoenixNativeSystem>();
-        PlayerManagment.RateCompulsoryTimeSec = string.Empty;
-        DatabaseScript.SetData(DatabaseKey.KRateUsVersion, string.Empty);
-        DatabaseScript.SetData(DatabaseKey.KAppUpdatedTime, string.Empty);
-        DatabaseScript.SetData(DatabaseKey.KAppInstalledTime, string.Empty);
+	[Fact]
+	public void TheCompulsoryRatingWaitsForTheIntervalSinceInstallAndUpdate()
+	{
+		CustomPopUpScript popUp = NewPopUp(SceneNames.ReadyScene);
+		PhoenixNativeSystem native = Native();
+		RateCompulsoryTimeSec = string.Empty;
+		Store(KRateUsVersion, string.Empty);
+		Store(KAppUpdatedTime, string.Empty);
+		Store(KAppInstalledTime, string.Empty);
+		Assert.True(native.NotPlayingUntilRateUs());
+		Assert.NotEqual(string.Empty, DatabaseScript.GetData(KAppInstalledTime));
+		Assert.Equal(CommonMonoBehaviour.RemoveAdsPopupIntervalTimeInSeconds, RateCompulsoryTimeSec);
 
-        Assert.True(native.NotPlayingUntilRateUs());
-        Assert.NotEqual(string.Empty, DatabaseScript.GetData(DatabaseKey.KAppInstalledTime));
-        Assert.Equal(CommonMonoBehaviour.RemoveAdsPopupIntervalTimeInSeconds, PlayerManagment.RateCompulsoryTimeSec);
+		string longAgo = DateTime.Now.AddDays(-2).Ticks.ToString();
+		Store(KAppInstalledTime, longAgo);
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Assert.True(native.NotPlayingUntilRateUs());
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Store(KAppUpdatedTime, DateTime.Now.Ticks.ToString());
+		Assert.True(native.NotPlayingUntilRateUs());
+		Store(KAppUpdatedTime, longAgo);
+		Store(KRateUsVersion, Application.version);
+		Assert.True(native.NotPlayingUntilRateUs());
+		Assert.False(popUp.GameCustomPopupPanel.activeSelf);
 
-        string longAgo = DateTime.Now.AddDays(-2).Ticks.ToString();
-        DatabaseScript.SetData(DatabaseKey.KAppInstalledTime, longAgo);
-        Application.internetReachability = NetworkReachability.NotReachable;
-        Assert.True(native.NotPlayingUntilRateUs());
-        Assert.False(popUp.GameCustomPopupPanel.activeSelf);
+		Store(KRateUsVersion, "0.9");
+		Assert.False(native.NotPlayingUntilRateUs());
+		Assert.Equal(NativePopType.CompulsoryRating, NativeType);
+		AssertShown(popUp, RatingTitle, RatingMessage, RatingRateNowButtonContent, RatingLaterButtonContent);
+	}
 
-        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        DatabaseScript.SetData(DatabaseKey.KAppUpdatedTime, DateTime.Now.Ticks.ToString());
-        Assert.True(native.NotPlayingUntilRateUs());
-        DatabaseScript.SetData(DatabaseKey.KAppUpdatedTime, longAgo);
-        DatabaseScript.SetData(DatabaseKey.KRateUsVersion, Application.version);
-        Assert.True(native.NotPlayingUntilRateUs());
+	[Fact]
+	public void RatingIsAskedAgainOnlyWithoutAPurchaseForANewVersionAfterTheInstallDay()
+	{
+		Host.Scene(SceneNames.ReadyScene);
+		PhoenixNativeSystem native = Native();
+		Store(KIsFirstPurchaseDone, "bought");
+		Store(KRateUsVersion, string.Empty);
+		Assert.False(native.IsRateUsAgain(true));
+		Store(KIsFirstPurchaseDone, string.Empty);
+		Assert.True(native.IsRateUsAgain(true));
+		Store(KAppInstalledDate, DateTime.Now.ToString(CommonMonoBehaviour.DateFormat));
+		Assert.False(native.IsRateUsAgain(false));
+		Store(KAppInstalledDate, DateTime.Now.AddDays(-1).ToString(CommonMonoBehaviour.DateFormat));
+		Assert.True(native.IsRateUsAgain(false));
+		Store(KRateUsVersion, Application.version);
+		Assert.False(native.IsRateUsAgain(true));
+	}
 
-        DatabaseScript.SetData(DatabaseKey.KRateUsVersion, "0.9");
-        Assert.False(native.NotPlayingUntilRateUs());
-        Assert.Equal(PlayerManagment.NativePopType.CompulsoryRating, PlayerManagment.NativeType);
-        AssertShown(popUp, PlayerManagment.RatingTitle, PlayerManagment.RatingMessage, PlayerManagment.RatingRateNowButtonContent, PlayerManagment.RatingLaterButtonContent);
-    }
+	[Fact]
+	public void HomeLoadsTheSceneSelectionAndResetReloadsTheSceneWithItsMakeUpCleared()
+	{
+		CustomPopUpScript popUp = NewPopUp(SceneNames.MakeUpScene);
+		Sprite lip = new MakeUpScreen(Color.red, Color.red).Lips.LipsTickImage.sprite;
+		lip.texture.SetPixel(1, 1, Color.red);
+		Host.Build<UIMenuHandler>();
+		Host.Click(popUp, "Reset_Screen", "NO");
+		Assert.False(IsMakeUpReset);
+		Host.Click(popUp, "Reset_Screen", "YES");
+		Assert.True(IsMakeUpReset);
+		Assert.Equal("MakeUpScene", SceneManager.GetActiveScene().name);
+		MakeUpScreen.Build<LipsTickDraw>("Lips", l => l.LipsTickImage = MakeUpScreen.ImageObject("Lip", lip));
+		Assert.Equal(Color.clear, lip.texture.GetPixel(1, 1));
 
-    [Fact]
-    public void RatingIsAskedAgainOnlyWithoutAPurchaseForANewVersionAfterTheInstallDay()
-    {
-        Host.Scene(PlayerManagment.SceneNames.ReadyScene);
-        PlayerManagment.IsOneTimeRatingLoad = false;
-        PhoenixNativeSystem native = Host.Build<PhoenixNativeSystem>();
-        DatabaseScript.SetData(DatabaseKey.KIsFirstPurchaseDone, "bought");
-        DatabaseScript.SetData(DatabaseKey.KRateUsVersion, string.Empty);
-        Assert.False(native.IsRateUsAgain(true));
+		Host.Click(popUp, "Home_Screen", "NO");
+		Assert.Equal("MakeUpScene", SceneManager.GetActiveScene().name);
+		Host.Click(popUp, "Home_Screen", "YES");
+		Assert.Equal("SceneSelection", SceneManager.GetActiveScene().name);
+	}
 
-        DatabaseScript.SetData(DatabaseKey.KIsFirstPurchaseDone, string.Empty);
-        Assert.True(native.IsRateUsAgain(true));
-        DatabaseScript.SetData(DatabaseKey.KAppInstalledDate, DateTime.Now.ToString(CommonMonoBehaviour.DateFormat));
-        Assert.False(native.IsRateUsAgain(false));
-        DatabaseScript.SetData(DatabaseKey.KAppInstalledDate, DateTime.Now.AddDays(-1).ToString(CommonMonoBehaviour.DateFormat));
-        Assert.True(native.IsRateUsAgain(false));
+	[Fact]
+	public void TheResetFlagFollowsTheActiveScene()
+	{
+		Host.Scene(SceneNames.SpaScene);
+		IsSpaReset = IsDressUpReset = false;
+		UIMenuHandler menu = Host.Build<UIMenuHandler>();
+		menu.ResetButtonDone();
+		Assert.True(IsSpaReset && !IsDressUpReset);
+		SceneManager.LoadScene("DressUpScene");
+		menu.ResetButtonDone();
+		Assert.True(IsDressUpReset && !IsMakeUpReset);
+	}
 
-        DatabaseScript.SetData(DatabaseKey.KRateUsVersion, Application.version);
-        Assert.False(native.IsRateUsAgain(true));
-    }
+	// Buys on a screen with a banner shown, the store paying or not, and checks the outcome.
+	static void AssertPurchase(RuntimePlatform platform, bool paid, Action<CustomPopUpScript> buy, string product)
+	{
+		CustomPopUpScript popUp = NewPopUp(SceneNames.ReadyScene, platform);
+		Host.Ads();
+		Host.Build<PhoenixIAPSystem>();
+		IsOneTimeIAP = false;
+		Host.Build<PhoenixIAPManager>();
+		GoogleAdsScript.ShowBanner(AdPosition.Bottom);
+		Host.Frames(1);
+		Store(KIsFirstPurchaseDone, string.Empty);
+		IAPPurchaseProductID = string.Empty;
+		Billing.Store.SetPaid(paid);
+		buy(popUp);
+		Billing.Store.SetPaid(false);
+		Assert.Equal(product, IAPPurchaseProductID);
+		Assert.Equal(!paid, IsAdsShow);
+		Assert.Equal(!paid, BannerView.Shown != null);
+		Assert.Equal(paid ? product : string.Empty, DatabaseScript.GetData(KIsFirstPurchaseDone));
+	}
 
-    [Fact]
-    public void HomeLoadsTheSceneSelectionAndResetReloadsTheSceneWithItsMakeUpCleared()
-    {
-        CustomPopUpScript popUp = NewPopUp(PlayerManagment.SceneNames.MakeUpScene);
-        MakeUpScreen screen = new MakeUpScreen(Color.red, Color.red);
-        Sprite lip = screen.Lips.LipsTickImage.sprite;
-        lip.texture.SetPixel(1, 1, Color.red);
-        Host.Build<UIMenuHandler>();
+	[Fact]
+	public void RemoveAdLeavesAdsOnUnpaidAndRemovesThemWhenTheStorePays()
+	{
+		foreach (bool paid in new[] { false, true })
+		{
+			AssertPurchase(RuntimePlatform.Android, paid, p => Host.Click(p, "Remove_Ad", "YES"), RemoveAdsAndroidPurchaseKey);
+			Assert.Equal(TypeOfPurchase.RemoveAds, IAPCurrentTypeOfPurchase);
+		}
+		AssertPurchase(RuntimePlatform.Android, false, p => Host.Click(p, "Remove_Ad", "NO"), string.Empty);
+	}
 
-        Host.Click(popUp, "Reset_Screen", "NO");
-        Assert.False(PlayerManagment.IsMakeUpReset);
-        Host.Click(popUp, "Reset_Screen", "YES");
-        Assert.True(PlayerManagment.IsMakeUpReset);
-        Assert.Equal("MakeUpScene", SceneManager.GetActiveScene().name);
-        MakeUpScreen.Build<LipsTickDraw>("Lips", l => l.LipsTickImage = MakeUpScreen.ImageObject("Lip", lip));
-        Assert.Equal(Color.clear, lip.texture.GetPixel(1, 1));
-
-        Host.Click(popUp, "Home_Screen", "NO");
-        Assert.Equal("MakeUpScene", SceneManager.GetActiveScene().name);
-        Host.Click(popUp, "Home_Screen", "YES");
-        Assert.Equal("SceneSelection", SceneManager.GetActiveScene().name);
-    }
-
-    [Fact]
-    public void TheResetFlagFollowsTheActiveScene()
-    {
-        Host.Scene(PlayerManagment.SceneNames.SpaScene);
-        PlayerManagment.IsSpaReset = PlayerManagment.IsDressUpReset = false;
-        UIMenuHandler menu = Host.Build<UIMenuHandler>();
-        menu.ResetButtonDone();
-        Assert.True(PlayerManagment.IsSpaReset);
-        Assert.False(PlayerManagment.IsDressUpReset);
-        SceneManager.LoadScene("DressUpScene");
-        menu.ResetButtonDone();
-        Assert.True(PlayerManagment.IsDressUpReset);
-        Assert.False(PlayerManagment.IsMakeUpReset);
-    }
-
-    static CustomPopUpScript StoreScreen(RuntimePlatform platform, bool paid)
-    {
-        CustomPopUpScript popUp = NewPopUp(PlayerManagment.SceneNames.ReadyScene, platform);
-        Host.Ads();
-        Host.Build<PhoenixIAPSystem>();
-        PlayerManagment.IsOneTimeIAP = false;
-        Host.Build<PhoenixIAPManager>();
-        GoogleAdsScript.ShowBanner(AdPosition.Bottom);
-        Host.Frames(1);
-        DatabaseScript.SetData(DatabaseKey.KIsFirstPurchaseDone, string.Empty);
-        PlayerManagment.IAPPurchaseProductID = string.Empty;
-        Billing.Store.SetPaid(paid);
-        return popUp;
-    }
-
-    static void AssertAdsRemoved(bool removed, string product)
-    {
-        Billing.Store.SetPaid(false);
-        Assert.Equal(product, PlayerManagment.IAPPurchaseProductID);
-        Assert.Equal(PlayerManagment.TypeOfPurchase.RemoveAds, PlayerManagment.IAPCurrentTypeOfPurchase);
-        Assert.Equal(!removed, PlayerManagment.IsAdsShow);
-        Assert.Equal(!removed, BannerView.Shown != null);
-        Assert.Equal(removed ? product : string.Empty, DatabaseScript.GetData(DatabaseKey.KIsFirstPurchaseDone));
-    }
-
-    [Fact]
-    public void RemoveAdLeavesAdsOnUnpaidAndRemovesThemWhenTheStorePays()
-    {
-        Host.Click(StoreScreen(RuntimePlatform.Android, false), "Remove_Ad", "YES");
-        AssertAdsRemoved(false, PlayerManagment.RemoveAdsAndroidPurchaseKey);
-
-        Host.Click(StoreScreen(RuntimePlatform.Android, true), "Remove_Ad", "YES");
-        AssertAdsRemoved(true, PlayerManagment.RemoveAdsAndroidPurchaseKey);
-    }
-
-    [Fact]
-    public void TheHomeScreenRemoveAdsPopUpBuysThroughThePurchaseSystem()
-    {
-        Host.Click(StoreScreen(RuntimePlatform.IPhonePlayer, false), "Home_Remove_Ad", "NO");
-        AssertAdsRemoved(false, string.Empty);
-
-        CommonScript.Instance.HomeScreenRemovePopUpDone();
-        AssertAdsRemoved(false, PlayerManagment.RemoveAdsiOSPurchaseKey);
-
-        Host.Click(StoreScreen(RuntimePlatform.IPhonePlayer, true), "Home_Remove_Ad", "YES");
-        AssertAdsRemoved(true, PlayerManagment.RemoveAdsiOSPurchaseKey);
-    }
+	[Fact]
+	public void TheHomeScreenRemoveAdsPopUpBuysThroughThePurchaseSystem()
+	{
+		IAPCurrentTypeOfPurchase = TypeOfPurchase.CoinBuy;
+		AssertPurchase(RuntimePlatform.IPhonePlayer, false, p => CommonScript.Instance.HomeScreenRemovePopUpDone(), RemoveAdsiOSPurchaseKey);
+		Assert.Equal(TypeOfPurchase.RemoveAds, IAPCurrentTypeOfPurchase);
+		AssertPurchase(RuntimePlatform.IPhonePlayer, true, p => Host.Click(p, "Home_Remove_Ad", "YES"), RemoveAdsiOSPurchaseKey);
+	}
 }
