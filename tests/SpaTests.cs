@@ -35,12 +35,12 @@ public class SpaTests
 		Assert.False(scroll.GetComponent<ScrollRect>().horizontal);
 		Assert.Equal(0f, spa.SpaInventoryScrollbar.value);
 
-		float[] steps = new[] { 1, 1, 1, 0, 0, 0 }.Select(next =>
+		float[] steps = new[] { 1, 1, 1, 0, 0, 0, 1 }.Select(next =>
 		{
 			if (next == 1) spa.NextInventoryToolItem(); else spa.PreviousInventoryToolItem();
 			return spa.SpaInventoryScrollbar.value;
 		}).ToArray();
-		Assert.Equal(new[] { 0.5f, 1f, 1f, 0.5f, 0f, 0f }, steps);
+		Assert.Equal(new[] { 0.5f, 1f, 1f, 0.5f, 0f, 0f, 0.5f }, steps);
 	}
 
 	[Fact]
