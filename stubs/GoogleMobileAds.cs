@@ -57,7 +57,6 @@ namespace GoogleMobileAds.Api
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         public string AdUnitId { get; }
-        public AdRequest Request { get; private set; }
         protected bool loaded, destroyed;
 
         protected Ad(string adUnitId)
@@ -67,7 +66,6 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            Request = request;
             Engine.Later(() =>
             {
                 if (destroyed)

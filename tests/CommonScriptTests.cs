@@ -156,13 +156,13 @@ public class CommonScriptTests
 	}
 
 	[Fact]
-	public void AWeeklyNotificationPairIsScheduledOnAndroidWithALeaveMessageAndCancelledTogether()
+	public void LeavingTheAppSchedulesAWeeklyNotificationPairOnAndroidWithALeaveMessageAndComingBackCancelsIt()
 	{
 		Host.Scene(ReadyScene, RuntimePlatform.Android);
 		PhoenixNotification notification = Host.Build<PhoenixNotification>();
 		DatabaseScript.SetData(KLocalNotiAndroidId, string.Empty);
 		LocalNotiLeaveMsg = "Your spa day awaits";
-		notification.SetWeeklyNotification(true);
+		notification.gameObject.SendMessage("OnApplicationPause", true);
 		Assert.Equal(new[] { TimeSpan.FromDays(1), TimeSpan.FromDays(7) }, NotificationManager.Scheduled.Select(n => n.delay));
 		Assert.All(NotificationManager.Scheduled, n => Assert.Equal((GameName, "Your spa day awaits"), (n.title, n.message)));
 		Assert.Equal(NotificationManager.Scheduled.Select(n => n.id.ToString()),
@@ -174,7 +174,7 @@ public class CommonScriptTests
 		notification.SetWeeklyNotification(true);
 		Assert.Equal(2, NotificationManager.Scheduled.Count);
 
-		notification.SetWeeklyNotification(false);
+		notification.gameObject.SendMessage("OnApplicationPause", false);
 		Assert.Empty(NotificationManager.Scheduled);
 		Assert.Equal(string.Empty, DatabaseScript.GetData(KLocalNotiAndroidWeekId));
 

@@ -62,6 +62,7 @@ namespace AlneZo
 
         void OnApplicationPause(bool isPause)
         {
+            SetWeeklyNotification(isPause);
         }
 
         /// <summary>

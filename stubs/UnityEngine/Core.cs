@@ -272,7 +272,7 @@ namespace UnityEngine
         /// <summary>
         /// Runs an action at the start of the next frame, as an outside service answers later.
         /// </summary>
-        public static void Later(Action action)
+        internal static void Later(Action action)
         {
             later.Add(action);
         }
