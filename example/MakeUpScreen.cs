@@ -16,7 +16,11 @@ public class MakeUpScreen
     public readonly ScrollRect List;
     public readonly AudioSource Sound;
 
-    public MakeUpScreen(Color lipstick, Color blush)
+    /// <summary>
+    /// A later visit passes the earlier screen: its lip and cheeks then show the same textures, as
+    /// each load of a scene shows the same texture assets.
+    /// </summary>
+    public MakeUpScreen(Color lipstick, Color blush, MakeUpScreen earlier = null)
     {
         new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
         PlayerManagment.IsArrayManager = PlayerManagment.IsOneTimeSound = false;
@@ -30,7 +34,7 @@ public class MakeUpScreen
         List = Build<ScrollSnapRect>("MakeUpList", s => s.gameObject.AddComponent<ScrollRect>()).GetComponent<ScrollRect>();
         Lips = Build<LipsTickDraw>("LipsTickDraw", l =>
         {
-            l.LipsTickImage = ImageObject("Lip", Blank("Lip", Color.clear));
+            l.LipsTickImage = ImageObject("Lip", earlier?.Lips.LipsTickImage.sprite ?? Blank("Lip", Color.clear));
             l.LipStick = Tool("Lipstick");
             l.Eraser = Tool("Lip eraser");
             l.OriginalLip = new[] { Blank("Lipstick 0", lipstick), Blank("Lipstick 1", lipstick) };
@@ -40,7 +44,7 @@ public class MakeUpScreen
         });
         Chicks = Build<ChicksDraw>("ChicksDraw", c =>
         {
-            c.ChicksImage = ImageObject("Cheeks", Blank("Cheeks", Color.clear));
+            c.ChicksImage = ImageObject("Cheeks", earlier?.Chicks.ChicksImage.sprite ?? Blank("Cheeks", Color.clear));
             c.ChicksBrush = Tool("Blush brush");
             c.Eraser = Tool("Blush eraser");
             c.OriginalChicks = new[] { Blank("Blush 0", blush), Blank("Blush 1", blush) };

@@ -96,8 +96,13 @@ public class CustomPopUpScript : MonoBehaviour
 
 		if (CustomPopUpButtonClickEvent == "Lets_Upgrade")
 		{
-			// Records the current version whichever button was pressed.
+			// Records the current version whichever button was pressed; Rate now also opens this
+			// app's store page on Android and iOS.
 			DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KRateUsVersion, UnityEngine.Application.version, true);
+			if (otherParam == "YES" && Application.platform == RuntimePlatform.Android)
+				Application.OpenURL("market://details?id=" + PlayerManagment.BundleId);
+			else if (otherParam == "YES" && Application.platform == RuntimePlatform.IPhonePlayer)
+				Application.OpenURL("itms-apps://itunes.apple.com/app/id" + PlayerManagment.IosAppId);
 		}
 
 		if (CustomPopUpButtonClickEvent == "Home_Screen" && otherParam == "YES")

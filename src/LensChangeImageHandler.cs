@@ -35,6 +35,7 @@ public class LensChangeImageHandler : MonoBehaviour
     {
         RLens.gameObject.SetActive(false);
         LLens.gameObject.SetActive(false);
+        PlayerManagment.LensIndex = -1;
     }
 
     public void OpenLensPanel()

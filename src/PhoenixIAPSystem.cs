@@ -9,6 +9,12 @@ public class PhoenixIAPSystem : MonoBehaviour
         Instance = this;
     }
 
+    public void RemoveAdsButton()
+    {
+        PlayerManagment.NativeType = PlayerManagment.NativePopType.HomeRemoveAds;
+        AlneZo.MobileNativeRequest.NativeRequest();
+    }
+
     /// <summary>
     /// Sets the product, purchase type and index on PlayerManagment, then buys it.
     /// </summary>

@@ -106,34 +106,6 @@ public class MakeUpTests
 	}
 
 	[Fact]
-	public void TheStoredLensIsWornUnlessAMakeUpResetClearsTheTexturesAndHidesTheLenses()
-	{
-		MakeUpScreen screen = NewScreen();
-		Sprite lip = screen.Lips.LipsTickImage.sprite, cheeks = screen.Chicks.ChicksImage.sprite;
-		lip.texture.SetPixel(3, 4, Lipstick);
-		cheeks.texture.SetPixel(3, 4, Blush);
-		LensIndex = 1;
-		LensChangeImageHandler lens = Lens();
-		Assert.Equal(new[] { "Lens 1", "Lens 1" }, new[] { lens.RLens.sprite.name, lens.LLens.sprite.name });
-
-		IsMakeUpReset = true;
-		MakeUpScreen.Build<LipsTickDraw>("Lips", l => l.LipsTickImage = MakeUpScreen.ImageObject("Lip", lip));
-		MakeUpScreen.Build<ChicksDraw>("Cheeks", c => c.ChicksImage = MakeUpScreen.ImageObject("Cheeks", cheeks));
-		lens = Lens();
-		Assert.Equal(new[] { Color.clear, Color.clear }, new[] { lip.texture.GetPixel(3, 4), cheeks.texture.GetPixel(3, 4) });
-		Assert.False(lens.RLens.gameObject.activeSelf || lens.LLens.gameObject.activeSelf);
-	}
-
-	static LensChangeImageHandler Lens()
-	{
-		return MakeUpScreen.Build<LensChangeImageHandler>("Lens", h =>
-		{
-			h.RLens = MakeUpScreen.Eye("Right");
-			h.LLens = MakeUpScreen.Eye("Left");
-		});
-	}
-
-	[Fact]
 	public void ChangingTheLensShowsItOnBothEyesWithSparklesAndSoundOnlyOnce()
 	{
 		MakeUpScreen screen = NewScreen();

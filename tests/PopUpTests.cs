@@ -94,7 +94,7 @@ public class PopUpTests
 	}
 
 	[Fact]
-	public void RateUsOfflineOpensTheInternetPopUpAndOnlineTheRatingOneWhoseClickStoresTheVersion()
+	public void RateUsOfflineOpensTheInternetPopUpAndOnlineTheRatingOneWhoseClickStoresTheVersionAndRateNowOpensTheStorePage()
 	{
 		CustomPopUpScript popUp = NewPopUp(SceneNames.ReadyScene);
 		PhoenixNativeSystem native = Native();
@@ -109,6 +109,13 @@ public class PopUpTests
 		Store(KRateUsVersion, string.Empty);
 		popUp.CustomPopUpButtonClick("NO");
 		Assert.Equal(Application.version, DatabaseScript.GetData(KRateUsVersion));
+		foreach (RuntimePlatform platform in new[] { RuntimePlatform.LinuxPlayer, RuntimePlatform.Android, RuntimePlatform.IPhonePlayer })
+		{
+			Application.platform = platform;
+			Host.Click(popUp, "Lets_Upgrade", "NO");
+			Host.Click(popUp, "Lets_Upgrade", "YES");
+		}
+		Assert.Equal(new[] { "market://details?id=" + BundleId, "itms-apps://itunes.apple.com/app/id" + IosAppId }, Application.openedURLs);
 	}
 
 	[Fact]
@@ -171,24 +178,42 @@ public class PopUpTests
 	}
 
 	[Fact]
-	public void HomeLoadsTheSceneSelectionAndResetReloadsTheSceneWithItsMakeUpCleared()
+	public void HomeAndResetAskFirstAndAResetClearsTheMakeUpAndLensForTheReloadOnly()
 	{
 		CustomPopUpScript popUp = NewPopUp(SceneNames.MakeUpScene);
-		Sprite lip = new MakeUpScreen(Color.red, Color.red).Lips.LipsTickImage.sprite;
-		lip.texture.SetPixel(1, 1, Color.red);
-		Host.Build<UIMenuHandler>();
-		Host.Click(popUp, "Reset_Screen", "NO");
+		UIMenuHandler menu = Host.Build<UIMenuHandler>();
+		MakeUpScreen screen = new MakeUpScreen(Color.red, Color.red);
+		Texture2D lip = screen.Lips.LipsTickImage.sprite.texture, cheeks = screen.Chicks.ChicksImage.sprite.texture;
+		lip.SetPixel(1, 1, Color.red);
+		cheeks.SetPixel(1, 1, Color.red);
+		screen.Lens.ChangeImageTool(1);
+		menu.ResetButton();
+		AssertShown(popUp, "Reset", ResetPageMessage, "Yes", "No");
+		popUp.CustomPopUpButtonClick("NO");
 		Assert.False(IsMakeUpReset);
-		Host.Click(popUp, "Reset_Screen", "YES");
-		Assert.True(IsMakeUpReset);
+		menu.ResetButton();
+		popUp.CustomPopUpButtonClick("YES");
 		Assert.Equal("MakeUpScene", SceneManager.GetActiveScene().name);
-		MakeUpScreen.Build<LipsTickDraw>("Lips", l => l.LipsTickImage = MakeUpScreen.ImageObject("Lip", lip));
-		Assert.Equal(Color.clear, lip.texture.GetPixel(1, 1));
+		popUp = Host.PopUp();
+		menu = Host.Build<UIMenuHandler>();
+		screen = new MakeUpScreen(Color.red, Color.red, screen);
+		Assert.Equal(new[] { Color.clear, Color.clear }, new[] { lip.GetPixel(1, 1), cheeks.GetPixel(1, 1) });
+		Assert.False(screen.Lens.RLens.gameObject.activeSelf || screen.Lens.LLens.gameObject.activeSelf);
+		screen.Lens.ChangeImageTool(1);
+		Assert.True(screen.Lens.RLens.gameObject.activeSelf);
+		lip.SetPixel(1, 1, Color.red);
 
-		Host.Click(popUp, "Home_Screen", "NO");
+		menu.HomeButton();
+		AssertShown(popUp, "Home", GoHomeMessage, "Yes", "No");
+		popUp.CustomPopUpButtonClick("NO");
 		Assert.Equal("MakeUpScene", SceneManager.GetActiveScene().name);
-		Host.Click(popUp, "Home_Screen", "YES");
+		menu.HomeButton();
+		popUp.CustomPopUpButtonClick("YES");
 		Assert.Equal("SceneSelection", SceneManager.GetActiveScene().name);
+		SceneManager.LoadScene("MakeUpScene");
+		screen = new MakeUpScreen(Color.red, Color.red, screen);
+		Assert.Equal(Color.red, lip.GetPixel(1, 1));
+		Assert.Equal(new[] { "Lens 1", "Lens 1" }, new[] { screen.Lens.RLens.sprite.name, screen.Lens.LLens.sprite.name });
 	}
 
 	[Fact]
@@ -225,23 +250,23 @@ public class PopUpTests
 		Assert.Equal(paid ? product : string.Empty, DatabaseScript.GetData(KIsFirstPurchaseDone));
 	}
 
-	[Fact]
-	public void RemoveAdLeavesAdsOnUnpaidAndRemovesThemWhenTheStorePays()
+	static Action<CustomPopUpScript> RemoveAdsButton(string button) => p =>
 	{
-		foreach (bool paid in new[] { false, true })
-		{
-			AssertPurchase(RuntimePlatform.Android, paid, p => Host.Click(p, "Remove_Ad", "YES"), RemoveAdsAndroidPurchaseKey);
-			Assert.Equal(TypeOfPurchase.RemoveAds, IAPCurrentTypeOfPurchase);
-		}
-		AssertPurchase(RuntimePlatform.Android, false, p => Host.Click(p, "Remove_Ad", "NO"), string.Empty);
-	}
+		PhoenixIAPSystem.Instance.RemoveAdsButton();
+		AssertShown(p, "Remove ads", HomeRemoveAdsMessage, "Buy", "No");
+		p.CustomPopUpButtonClick(button);
+	};
 
 	[Fact]
-	public void TheHomeScreenRemoveAdsPopUpBuysThroughThePurchaseSystem()
+	public void RemoveAdsAsksTheStoreFromEitherPopUpAndRemovesAdsOnlyWhenItPays()
 	{
 		IAPCurrentTypeOfPurchase = TypeOfPurchase.CoinBuy;
-		AssertPurchase(RuntimePlatform.IPhonePlayer, false, p => CommonScript.Instance.HomeScreenRemovePopUpDone(), RemoveAdsiOSPurchaseKey);
+		AssertPurchase(RuntimePlatform.Android, true, p => Host.Click(p, "Remove_Ad", "YES"), RemoveAdsAndroidPurchaseKey);
 		Assert.Equal(TypeOfPurchase.RemoveAds, IAPCurrentTypeOfPurchase);
-		AssertPurchase(RuntimePlatform.IPhonePlayer, true, p => Host.Click(p, "Home_Remove_Ad", "YES"), RemoveAdsiOSPurchaseKey);
+		AssertPurchase(RuntimePlatform.Android, false, p => Host.Click(p, "Remove_Ad", "NO"), string.Empty);
+		IAPCurrentTypeOfPurchase = TypeOfPurchase.CoinBuy;
+		AssertPurchase(RuntimePlatform.IPhonePlayer, false, RemoveAdsButton("YES"), RemoveAdsiOSPurchaseKey);
+		Assert.Equal(TypeOfPurchase.RemoveAds, IAPCurrentTypeOfPurchase);
+		AssertPurchase(RuntimePlatform.IPhonePlayer, false, RemoveAdsButton("NO"), string.Empty);
 	}
 }

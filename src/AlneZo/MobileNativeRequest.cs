@@ -24,6 +24,18 @@ namespace AlneZo
                     TwoButtons(PlayerManagment.MoreGamesButtonContent, PlayerManagment.MoreGamesNoButtonContent);
                     PopUp(PlayerManagment.MoreGamesTitle, PlayerManagment.MoreGamesMessage, "More_Games");
                     break;
+                case PlayerManagment.NativePopType.GoHome:
+                    TwoButtons(PlayerManagment.GoHomeButtonContent, PlayerManagment.GoHomeNoButtonContent);
+                    PopUp(PlayerManagment.GoHomeTitle, PlayerManagment.GoHomeMessage, "Home_Screen");
+                    break;
+                case PlayerManagment.NativePopType.ResetPage:
+                    TwoButtons(PlayerManagment.ResetPageButtonContent, PlayerManagment.ResetPageNoButtonContent);
+                    PopUp(PlayerManagment.ResetPageTitle, PlayerManagment.ResetPageMessage, "Reset_Screen");
+                    break;
+                case PlayerManagment.NativePopType.HomeRemoveAds:
+                    TwoButtons(PlayerManagment.HomeRemoveAdsButtonContent, PlayerManagment.HomeRemoveAdsNoButtonContent);
+                    PopUp(PlayerManagment.HomeRemoveAdsTitle, PlayerManagment.HomeRemoveAdsMessage, "Home_Remove_Ad");
+                    break;
             }
         }
 
