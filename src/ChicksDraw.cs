@@ -121,10 +121,10 @@ public class ChicksDraw : MonoBehaviour
 		ChickEmptyPos.localPosition = ChickStartPoint;
 		ChickEmptyPos.localEulerAngles = new Vector3(ChickEmptyPos.localEulerAngles.x, ChickEmptyPos.localEulerAngles.y, 1);
 
-		// Loops only while both rounded x and y still differ from the end point. It stops early
+		// Loops while either rounded x or y still differs from the end point. It stops early
 		// once the brush is activated.
 		while (Mathf.RoundToInt(ChickEmptyPos.localPosition.x) != Mathf.RoundToInt(ChickEndAnimPos.localPosition.x)
-			&& Mathf.RoundToInt(ChickEmptyPos.localPosition.y) != Mathf.RoundToInt(ChickEndAnimPos.localPosition.y))
+			|| Mathf.RoundToInt(ChickEmptyPos.localPosition.y) != Mathf.RoundToInt(ChickEndAnimPos.localPosition.y))
 		{
 			if (IsActiveChicksBrush)
 				break;

@@ -169,10 +169,12 @@ public class CommonScript : MonoBehaviour
 					{
 					}
 
-					AndroidJavaClass unity = new AndroidJavaClass(PEED.am);
-					AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>(PEED.an);
-					// Starts the intent from Unity's current activity.
-					currentActivity.Call(PEED.ao, intentObject);
+					using (AndroidJavaClass unity = new AndroidJavaClass(PEED.am))
+					using (AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>(PEED.an))
+					{
+						// Starts the intent from Unity's current activity.
+						currentActivity.Call(PEED.ao, intentObject);
+					}
 				}
 			}
 			else

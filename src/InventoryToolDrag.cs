@@ -39,7 +39,7 @@ public class InventoryToolDrag : MonoBehaviour {
 
             Sprite defaultC = gameObject.GetComponent<Image>().sprite;
 
-            defaultC = icon_Shower_2;
+            gameObject.GetComponent<Image>().sprite = icon_Shower_2;
 
             Vector3 screenSpace = Camera.main.WorldToScreenPoint(transform.position);
             transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z));

@@ -84,9 +84,9 @@ public class LipsTickDraw : MonoBehaviour
         LipStickEmptyPos.localEulerAngles = new Vector3(LipStickEmptyPos.localEulerAngles.x, LipStickEmptyPos.localEulerAngles.y, 90);
         while (true)
         {
-            // Ends when either axis lines up after rounding, not both, or once painting starts, so
-            // dragging takes over straight away.
-            if ((Mathf.RoundToInt(LipStickEmptyPos.localPosition.x) == Mathf.RoundToInt(LipstickEndAnimPos.localPosition.x) || Mathf.RoundToInt(LipStickEmptyPos.localPosition.y) == Mathf.RoundToInt(LipstickEndAnimPos.localPosition.y)) || IsActiveLipsTick)
+            // Ends when both axes line up after rounding, or once painting starts, so dragging
+            // takes over straight away.
+            if ((Mathf.RoundToInt(LipStickEmptyPos.localPosition.x) == Mathf.RoundToInt(LipstickEndAnimPos.localPosition.x) && Mathf.RoundToInt(LipStickEmptyPos.localPosition.y) == Mathf.RoundToInt(LipstickEndAnimPos.localPosition.y)) || IsActiveLipsTick)
             {
                 break;
             }

@@ -49,12 +49,12 @@ public class PinchZoomPan : MonoBehaviour
 
     public void MouseUp()
     {
+        // A press ends even while zoom is off, so it does not go on panning once zoom is back on.
+        IsMoveScal = false;
         if (!PlayerManagment.isZoomEnable)
         {
             return;
         }
-
-        IsMoveScal = false;
        
     }
 

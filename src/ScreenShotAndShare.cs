@@ -68,8 +68,12 @@ public class ScreenShotAndShare : MonoBehaviour
 
         RenderTexture.active = tempRT;
 
-        // The texture is made once and reused, so a later screen size change keeps the first size.
-        if (CapturedScreenshot == null)
+        // The last capture's sprite is destroyed; a new one is made below.
+        if (ScreenShotImage.sprite != null && ScreenShotImage.sprite.texture == CapturedScreenshot)
+            Destroy(ScreenShotImage.sprite);
+
+        // The texture is reused while the screen keeps its size, and made again when the size changes.
+        if (CapturedScreenshot == null || CapturedScreenshot.width != tempRT.width || CapturedScreenshot.height != tempRT.height)
             CapturedScreenshot = new Texture2D(tempRT.width, tempRT.height, TextureFormat.RGB24, false);
 
         CapturedScreenshot.ReadPixels(new Rect(0f, 0f, tempRT.width, tempRT.height), 0, 0);
@@ -79,7 +83,7 @@ public class ScreenShotAndShare : MonoBehaviour
         RenderTexture.ReleaseTemporary(tempRT);
 
         Texture2D texture = CapturedScreenshot;
-        // A new sprite is made for each capture and the old one is not destroyed.
+        // A new sprite is made for each capture; the last one was destroyed above.
         Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         ScreenShotImage.sprite = sprite;
         ScreenShotPanel.SetActive(true);

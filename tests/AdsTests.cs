@@ -188,13 +188,16 @@ public class AdsTests
 		Host.Frames(3);
 		Assert.Equal((false, true, 1f, true), state());
 		Assert.True(shot.ScreenShotPanel.activeSelf);
-		Assert.Equal((Screen.width, Screen.height), (shot.ScreenShotImage.sprite.texture.width, shot.ScreenShotImage.sprite.texture.height));
 		Assert.False(isZoomEnable);
 		Assert.Equal(RenderMode.ScreenSpaceCamera, PinchZoomPan.Instance.canvas.renderMode);
 		Host.Frames(1, 1.4f);
 		Assert.False(shot.TapClosePanel.GetComponent<Button>().enabled);
 		Host.Frames(1, 0.1f);
 		Assert.True(shot.TapClosePanel.GetComponent<Button>().enabled);
+		Screen.width = 768;
+		shot.Screenshot();
+		Host.Frames(3);
+		Assert.Equal((Screen.width, Screen.height), (shot.ScreenShotImage.sprite.texture.width, shot.ScreenShotImage.sprite.texture.height));
 	}
 
 	[Fact]

@@ -133,8 +133,7 @@ public class DressUpTests
 		PhoenixCrossPromoData.crossList.Clear();
 		Assert.Equal(new[] { false, true, true }, new[] { doll.dress, doll.top, doll.jeans }.Select(i => i.gameObject.activeSelf));
 		Assert.Equal(new[] { "topArray 0", "jeansArray 0" }, new[] { doll.top, doll.jeans }.Select(i => i.sprite.name));
-		Assert.False(doll.rLens.gameObject.activeSelf);
-		Assert.False(doll.lLens.gameObject.activeSelf);
+		Assert.False(doll.rLens.gameObject.activeSelf || doll.lLens.gameObject.activeSelf);
 		Assert.True(promo.activeSelf);
 	}
 

@@ -42,6 +42,9 @@ public class MakeUpTests
 		chicks.ChicksChange(1);
 		Assert.Same(chicks.Brush[1], chicks.ChicksBrush.GetComponent<Image>().sprite);
 		Assert.Equal(new[] { true, false }, chicks.OriginalChicksBrush.Select(o => o.activeSelf));
+		PaintAt(100, 20);
+		Host.Frames(70);
+		Assert.Equal(10, chicks.ChicksBrush.transform.localPosition.x, 0);
 
 		chicks.ActiveChicksBrush(PEED.DC);
 		Assert.False(screen.List.horizontal);

@@ -69,6 +69,10 @@ public class SpaTests
 		sponge.gameObject.SendMessage("OnMouseUp");
 		Assert.Equal(new Vector3(30, 40), sponge.transform.position);
 		Assert.False(eyes.activeSelf);
+		sponge.icon_Shower_2 = new Sprite();
+		sponge.gameObject.AddComponent<Image>().gameObject.tag = 啟.卄;
+		sponge.OnMouseDrag();
+		Assert.Same(sponge.icon_Shower_2, sponge.GetComponent<Image>().sprite);
 	}
 
 	[Fact]
@@ -182,7 +186,6 @@ public class SpaTests
 		Host.Frames(1);
 		zoom.MouseDown();
 		isZoomEnable = false;
-		zoom.MouseUp();
 		Host.Frames(1);
 		Assert.Equal(new Vector3(10, 5), zoom.transform.localPosition);
 	}

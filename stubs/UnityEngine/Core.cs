@@ -17,6 +17,9 @@ namespace UnityEngine
             return !ReferenceEquals(o, null);
         }
 
+        /// <summary>No renderer holds a copy of a sprite or texture, so nothing is freed.</summary>
+        public static void Destroy(Object obj) { }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? ((Component)target).gameObject;
