@@ -34,13 +34,13 @@ public class BottomToolSelection : MonoBehaviour
 
 	void Update()
 	{
-		if (PlayerManagment.IsScrolllerp)
+		if (PlayerManagment.IsScrollLerp)
 		{
 			// Moves 3 units per second, so a full 0 to 1 sweep takes about a third of a second.
 			// The 0.99999 check ends the slide.
 			scrollbarSidePanel.value = Mathf.MoveTowards(scrollbarSidePanel.value, 1f, Time.deltaTime * 3);
 			if (scrollbarSidePanel.value >= 0.99999)
-				PlayerManagment.IsScrolllerp = false;
+				PlayerManagment.IsScrollLerp = false;
 		}
 	}
 
@@ -53,7 +53,7 @@ public class BottomToolSelection : MonoBehaviour
 		itemIndex = toolIndex;
 		PlayerManagment.DressUpButtonSelectedIndex = toolIndex;
 		// Stops any running slide before switching scrollbars. The new one starts again from 0.
-		PlayerManagment.IsScrolllerp = false;
+		PlayerManagment.IsScrollLerp = false;
 		scrollbarSidePanel = InventoryPanelScroll[toolIndex];
 		scrollbarSidePanel.value = 0;
 		StartCoroutine(SideItemOpen());
@@ -71,6 +71,6 @@ public class BottomToolSelection : MonoBehaviour
 			}
 		}
 		InventoryPanelSelection[itemIndex].SetActive(true);
-		PlayerManagment.IsScrolllerp = true;
+		PlayerManagment.IsScrollLerp = true;
 	}
 }

@@ -90,7 +90,7 @@ public class ChicksDraw : MonoBehaviour
 				OriginalChicksBrush[i].SetActive(true);
 			}
 			OriginalChicksBrush[Index].SetActive(false);
-			StartCoroutine(ChickStartStartAnim());
+			StartCoroutine(ChickStartAnim());
 		}
 	}
 
@@ -112,7 +112,7 @@ public class ChicksDraw : MonoBehaviour
 		ScrollSnapRect.Instance.gameObject.GetComponent<ScrollRect>().horizontal = false;
 	}
 
-	IEnumerator ChickStartStartAnim()
+	IEnumerator ChickStartAnim()
 	{
 		yield return new WaitForSeconds(.01f);
 		// Moves screen coordinates to a screen-centred origin. On 1920x1080, a touch at (960, 540)
@@ -252,8 +252,8 @@ public class ChicksDraw : MonoBehaviour
 					ChicksImage.sprite.texture.SetPixel(px, ny, mycol2);
 
 					// Getting pixels from original image
-					Color myco21 = OriginalChicks[CIndex].texture.GetPixel(nx, ny);
-					ChicksImage.sprite.texture.SetPixel(nx, ny, myco21);
+					Color mycol3 = OriginalChicks[CIndex].texture.GetPixel(nx, ny);
+					ChicksImage.sprite.texture.SetPixel(nx, ny, mycol3);
 				}
 				else if (cbt == ChicksBrushType.Eraser)
 				{

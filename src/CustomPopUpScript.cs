@@ -91,7 +91,7 @@ public class CustomPopUpScript : MonoBehaviour
 
 			PlayerManagment.IAPCurrentTypeOfPurchase = PlayerManagment.TypeOfPurchase.RemoveAds;
 			PlayerManagment.IAPCurrentCoinBuyIndex = 0;
-			PhoenixIAPManager.Instatnce.PurchaseItem();
+			PhoenixIAPManager.Instance.PurchaseItem();
 		}
 
 		if (CustomPopUpButtonClickEvent == "Lets_Upgrade")

@@ -114,7 +114,7 @@ public class GoogleAdsScript : MonoBehaviour
         }
     }
 
-    public static void DestoryInterstitialAds()
+    public static void DestroyInterstitialAds()
     {
         if (interstitial != null)
             interstitial.Destroy();

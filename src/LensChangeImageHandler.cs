@@ -46,11 +46,11 @@ public class LensChangeImageHandler : MonoBehaviour
             IsLensPanel = false;
             // The scroll animation runs once per opening; Update sets IsLensPanel back once the
             // panel is hidden.
-            StartCoroutine(LensScroballValue());
+            StartCoroutine(LensScrollbarValue());
         }
     }
 
-    IEnumerator LensScroballValue()
+    IEnumerator LensScrollbarValue()
     {
         // Waiting zero seconds still defers by one frame, so the panel is active before the
         // scrollbar is snapped to 0.

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class PhoenixIAPManager : MonoBehaviour
 {
-    public static PhoenixIAPManager Instatnce;
+    public static PhoenixIAPManager Instance;
 
     void Awake()
     {
@@ -15,7 +15,7 @@ public class PhoenixIAPManager : MonoBehaviour
         {
             PlayerManagment.IsOneTimeIAP = true;
 
-            Instatnce = this;
+            Instance = this;
 
             DontDestroyOnLoad(gameObject);
         }

@@ -29,6 +29,6 @@ public class PhoenixIAPSystem : MonoBehaviour
         }
         PlayerManagment.IAPCurrentTypeOfPurchase = type;
         PlayerManagment.IAPCurrentCoinBuyIndex = index;
-        PhoenixIAPManager.Instatnce.PurchaseItem();
+        PhoenixIAPManager.Instance.PurchaseItem();
     }
 }

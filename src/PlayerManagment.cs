@@ -14,7 +14,7 @@ public class PlayerManagment : MonoBehaviour
 
     static internal bool IsPlay = true;
 
-    static internal bool IsScrolllerp = false;
+    static internal bool IsScrollLerp = false;
     static internal bool IsBottomScroll = false;
     static internal bool IsLensScroll = false;
     static internal int LensIndex = -1;
@@ -22,7 +22,7 @@ public class PlayerManagment : MonoBehaviour
     static internal bool IsItemChange = false;
     static internal bool IsJeans = false;
     static internal bool IsMakeUpscroll = false;
-    static internal bool IsPrivousSceneLoad = false;
+    static internal bool IsPreviousSceneLoad = false;
 
     static internal int MakeUpSelectedIndex = 0;
     static internal int DressUpSelectedIndex = 0;
@@ -83,7 +83,7 @@ public class PlayerManagment : MonoBehaviour
     static internal bool IsOurStoreLoad = false;
     static internal string APIOurStoreLink = string.Empty;
 
-    static internal int OurStoreItemLenght = 0;
+    static internal int OurStoreItemLength = 0;
     static internal List<MoreGameDetails> moreList = new List<MoreGameDetails>();
 
     static internal string LocalNotiLeaveMsg = string.Empty;
@@ -234,7 +234,7 @@ public class PlayerManagment : MonoBehaviour
     static internal string VersionAndroid = CommonMonoBehaviour.VersioniOS;
     static internal string HardUpdateTitle = CommonMonoBehaviour.HardUpdateTitle;
     static internal string HardiOSMsg = CommonMonoBehaviour.HardiOSMsg;
-    static internal string HardAnroidMsg = CommonMonoBehaviour.HardiOSMsg;
+    static internal string HardAndroidMsg = CommonMonoBehaviour.HardiOSMsg;
     static internal string HardUpdateForceButtonContent = CommonMonoBehaviour.HardUpdateForceButtonContent;
     static internal string HardUpdateButtonContent = CommonMonoBehaviour.HardUpdateForceButtonContent;
     static internal string HardUpdateNoButtonContent = CommonMonoBehaviour.HardUpdateNoButtonContent;

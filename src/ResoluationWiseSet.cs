@@ -9,8 +9,8 @@ public class ResoluationWiseSet : MonoBehaviour
 {
     public static ResoluationWiseSet Instance;
 
-    private float refrenceScal = 1f;
-    private float refrencePos = 895f;
+    private float referenceScal = 1f;
+    private float referencePos = 895f;
 
     public float scal = 1f;
     public ResetObj[] gameArray;
@@ -28,7 +28,7 @@ public class ResoluationWiseSet : MonoBehaviour
     public void ResizeItems()
     {
         // A 768 pixel wide screen gives scal 0.5.
-        scal = Screen.width * refrenceScal / 1536;
+        scal = Screen.width * referenceScal / 1536;
 
         for (int i = 0; i < gameArray.Length; i++)
         {
@@ -47,7 +47,7 @@ public class ResoluationWiseSet : MonoBehaviour
 
                     // Objects that are both scaled and placed get a fixed y of 895 times scal,
                     // whatever their y was.
-                    gameArray[i].gameObj.GetComponent<RectTransform>().anchoredPosition = new Vector3(t_pos.x, refrencePos * scal, t_pos.z);
+                    gameArray[i].gameObj.GetComponent<RectTransform>().anchoredPosition = new Vector3(t_pos.x, referencePos * scal, t_pos.z);
 
                 }
                 else

@@ -35,7 +35,7 @@ public class DressUpTests
 		Assert.InRange(bars[1].value, 0.01f, 0.99f);
 		Host.Frames(30);
 		Assert.Equal(1f, bars[1].value);
-		Assert.False(IsScrolllerp);
+		Assert.False(IsScrollLerp);
 
 		tools.ToolSelection(1);
 		Host.Frames(2);

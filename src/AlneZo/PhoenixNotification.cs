@@ -50,7 +50,7 @@ namespace AlneZo
                 // The first delay comes from the rating compulsory time, not from a weekly value.
                 double t_sec = Convert.ToDouble(CommonMonoBehaviour.RatingCompulsoryTime);
 
-                SetNotifiction(PlayerManagment.LocalNotiLeaveMsg, t_sec,true);
+                SetNotification(PlayerManagment.LocalNotiLeaveMsg, t_sec,true);
             }
             else
             {
@@ -70,7 +70,7 @@ namespace AlneZo
         /// LocalNotiTimeAfterWeek, and both ids are stored so ClearWeeklyNotification can cancel
         /// them.
         /// </summary>
-        public void SetNotifiction(string notificationMessage, double tim,bool isRepeat)
+        public void SetNotification(string notificationMessage, double tim,bool isRepeat)
         {
             if (Application.platform == RuntimePlatform.Android)
             {
