@@ -20,16 +20,14 @@ public class FacebookLike : MonoBehaviour
 
         if (Application.platform == RuntimePlatform.Android)
         {
-            AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             AndroidJavaObject pm = currentActivity.Call<AndroidJavaObject>("getPackageManager");
-            // Despite its name, this holds every installed application, and the loop walks it
-            // until one process name matches.
-            AndroidJavaObject launchIntent = pm.Call<AndroidJavaObject>("getInstalledApplications", 0);
-            int size = launchIntent.Call<int>("size");
+            AndroidJavaObject installedApps = pm.Call<AndroidJavaObject>("getInstalledApplications", 0);
+            int size = installedApps.Call<int>("size");
             for(int i=0;i<size;i++)
             {
-               AndroidJavaObject ApplicationInfo = launchIntent.Call<AndroidJavaObject>("get",i);
+               AndroidJavaObject ApplicationInfo = installedApps.Call<AndroidJavaObject>("get",i);
                string pack = ApplicationInfo.Get<string>("processName");
                if(pack.CompareTo(package)==0)
                {

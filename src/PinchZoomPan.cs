@@ -33,8 +33,8 @@ public class PinchZoomPan : MonoBehaviour
     /// </summary>
     void PanCamera()
     {
-        var t_touch = Input.GetTouch(0).deltaPosition;
-        transform.Translate(t_touch.x, t_touch.y, 0);
+        var t_delta = Input.GetTouch(0).deltaPosition;
+        transform.Translate(t_delta.x, t_delta.y, 0);
     }
 
     public void MouseDown()
