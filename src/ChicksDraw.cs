@@ -197,8 +197,7 @@ public class ChicksDraw : MonoBehaviour
 			ChicksBrushPos.localPosition = (new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition) - ((tempObjectPos) * ResoluationWiseSet.Instance.scal);
 			objectPos = ChicksBrushPos.anchoredPosition;
 			// Brush radius is 50. The eraser uses 100.
-			float EDRadius = 50;
-			Radius = Mathf.RoundToInt((float)EDRadius);
+			Radius = 50;
 			Vector2 localBrushPos = Vector2.zero;
 			RectTransformUtility.ScreenPointToLocalPointInRectangle(ChicksImage.rectTransform, objectPos, Camera.main, out localBrushPos);
 			Circle(Mathf.RoundToInt(localBrushPos.x), Mathf.RoundToInt(localBrushPos.y), Radius);
@@ -209,8 +208,7 @@ public class ChicksDraw : MonoBehaviour
 		{
 			EraserPos.localPosition = (new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition);
 			objectPos = EraserPos.anchoredPosition;
-			float FBRadius = 100;
-			Radius = Mathf.RoundToInt((float)FBRadius);
+			Radius = 100;
 			Vector2 localBrushPos = Vector2.zero;
 			RectTransformUtility.ScreenPointToLocalPointInRectangle(ChicksImage.rectTransform, objectPos, Camera.main, out localBrushPos);
 			Circle(Mathf.RoundToInt(localBrushPos.x), Mathf.RoundToInt(localBrushPos.y), Radius);

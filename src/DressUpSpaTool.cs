@@ -43,7 +43,7 @@ public class SpaInventoryTool : MonoBehaviour
 
         // Maps the page index onto 0..1; with 5 pages, page 2 gives 1/4*2 = 0.5. With a single
         // page this divides by zero.
-        float val = 1 / System.Convert.ToSingle(SpaInventoryMainPanel.Length-1)*System.Convert.ToSingle(NumberOfInventoryPanel);
+        float val = 1f / (SpaInventoryMainPanel.Length - 1) * NumberOfInventoryPanel;
         SpaInventoryScrollbar.value = val;
     }
     public void PreviousInventoryToolItem()
@@ -52,7 +52,7 @@ public class SpaInventoryTool : MonoBehaviour
             NumberOfInventoryPanel = NumberOfInventoryPanel - 1;
 
 
-        float val = 1 / System.Convert.ToSingle(SpaInventoryMainPanel.Length-1) * System.Convert.ToSingle(NumberOfInventoryPanel);
+        float val = 1f / (SpaInventoryMainPanel.Length - 1) * NumberOfInventoryPanel;
         SpaInventoryScrollbar.value = val;
 
     }
@@ -60,7 +60,7 @@ public class SpaInventoryTool : MonoBehaviour
     {
         for (int i = 0; i < SpaInventoryMainPanel.Length; i++)
         {
-            InventoryPanel = Instantiate(SpaInventoryMainPanel[i].SpaInventoryPanelPrefab) as GameObject;
+            InventoryPanel = Instantiate(SpaInventoryMainPanel[i].SpaInventoryPanelPrefab);
             // Setting parent directly keeps world position and scale, so local scale is reset to 1
             // below.
             InventoryPanel.transform.parent = SpaInventoryToolScrollPanel.transform;
@@ -72,7 +72,7 @@ public class SpaInventoryTool : MonoBehaviour
             for (int j = 0; j < SpaInventoryMainPanel[i].InventoryTool.Length; j++)
             {
 
-                InventoryToolItem = Instantiate(SpaInventoryMainPanel[i].InventoryTool[j]) as GameObject;
+                InventoryToolItem = Instantiate(SpaInventoryMainPanel[i].InventoryTool[j]);
                 InventoryToolItem.transform.parent = InventoryPanel.transform;
                 InventoryToolItem.transform.localScale = new Vector3(1f, 1f, 1f);
 

@@ -92,10 +92,9 @@ public class LipsTickDraw : MonoBehaviour
             }
             else
             {
-                float time = Time.deltaTime * 5;
                 // Each frame moves deltaTime*5 of the remaining distance; at 60 fps that is about
                 // 8%. Unclamped, a long frame (deltaTime above 0.2) would overshoot.
-                LipStickEmptyPos.localPosition = Vector3.LerpUnclamped(LipStickEmptyPos.localPosition, new Vector3(LipstickEndAnimPos.localPosition.x, LipstickEndAnimPos.localPosition.y, LipstickEndAnimPos.localPosition.z), time);
+                LipStickEmptyPos.localPosition = Vector3.LerpUnclamped(LipStickEmptyPos.localPosition, LipstickEndAnimPos.localPosition, Time.deltaTime * 5);
                 LipStickEmptyPos.localEulerAngles = Vector3.LerpUnclamped(LipStickEmptyPos.localEulerAngles, new Vector3(LipStickEmptyPos.localEulerAngles.x, LipStickEmptyPos.localEulerAngles.y, 0), Time.deltaTime * 7);
                 yield return null;
             }
@@ -141,7 +140,7 @@ public class LipsTickDraw : MonoBehaviour
     {
         if (LST == LipsTickType.LipStick)
         {
-            LipStick.GetComponent<RectTransform>().localPosition = new Vector3(LipstickEndAnimPos.localPosition.x, LipstickEndAnimPos.localPosition.y, LipstickEndAnimPos.localPosition.z);
+            LipStick.GetComponent<RectTransform>().localPosition = LipstickEndAnimPos.localPosition;
             IsActiveLipsTick = false;
             LST = LipsTickType.None;
         }
@@ -166,8 +165,7 @@ public class LipsTickDraw : MonoBehaviour
             // the stick's tip, not its pivot, under the pointer.
             LipStickPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition - OffsetPos * ResoluationWiseSet.Instance.scal;
             pos = LipStickPos.anchoredPosition;
-            int size = 35;
-            Radius = Mathf.RoundToInt(size);
+            Radius = 35;
 
             Vector2 localpos = Vector2.zero;
             // The anchored position goes in as a screen point, so local texture coordinates only
@@ -182,8 +180,7 @@ public class LipsTickDraw : MonoBehaviour
             EraserPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
             pos = EraserPos.anchoredPosition;
             // The eraser clears with a radius of 100 pixels against 35 for the lipstick.
-            int size = 100;
-            Radius = Mathf.RoundToInt(size);
+            Radius = 100;
 
             Vector2 localpos = Vector2.zero;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(LipsTickImage.rectTransform, pos, Camera.main, out localpos);

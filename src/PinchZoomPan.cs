@@ -49,13 +49,7 @@ public class PinchZoomPan : MonoBehaviour
 
     public void MouseUp()
     {
-        // A press ends even while zoom is off, so it does not go on panning once zoom is back on.
         IsMoveScal = false;
-        if (!PlayerManagment.isZoomEnable)
-        {
-            return;
-        }
-       
     }
 
     void Update()

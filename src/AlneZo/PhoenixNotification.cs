@@ -94,8 +94,7 @@ namespace AlneZo
 
         string GetData()
         {
-            string a = PlayerPrefs.GetString("Value");
-            return a;
+            return PlayerPrefs.GetString("Value");
         }
 
 
