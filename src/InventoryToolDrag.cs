@@ -37,8 +37,6 @@ public class InventoryToolDrag : MonoBehaviour {
         else if (gameObject.tag == 啟.卄)
         {
 
-            Sprite defaultC = gameObject.GetComponent<Image>().sprite;
-
             gameObject.GetComponent<Image>().sprite = icon_Shower_2;
 
             Vector3 screenSpace = Camera.main.WorldToScreenPoint(transform.position);
